@@ -1,0 +1,1 @@
+<%@ Application Inherits="AlneDex.VortalStore.Web.MvcApplication" %>
