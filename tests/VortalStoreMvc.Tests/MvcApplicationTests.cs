@@ -20,8 +20,8 @@ namespace VortalStoreMvc.Tests
 
         class Request : HttpRequestBase
         {
-            internal string Path;
-            public override string AppRelativeCurrentExecutionFilePath { get { return Path; } }
+            internal string RelativePath;
+            public override string AppRelativeCurrentExecutionFilePath { get { return RelativePath; } }
             public override string PathInfo { get { return ""; } }
         }
 
@@ -34,7 +34,7 @@ namespace VortalStoreMvc.Tests
         static RouteData Resolve(string path)
         {
             Context context = new Context();
-            context.Req.Path = path;
+            context.Req.RelativePath = path;
             return App.Routes.GetRouteData(context);
         }
 
