@@ -33,7 +33,7 @@ namespace AlneDex.VortalStore.Web
             routes.IgnoreRoute("Areas/Documents/Views/DocumentUpload/pbar-black.css");
             routes.IgnoreRoute("Areas/Documents/Views/DocumentUpload/UploadApplet.jnlp");
 
-            //kKada se komuniciraju kontroleri iz razlicitih projekta
+            //Kada se komuniciraju kontroleri iz razlicitih projekta
             string[] controllerNamespaces = { "AlneDex.VortalStore.Mvc.Store.Controllers", "Vortal.CommonLibrary.MvcBase.Archive.Controllers", "AlneDex.Mvc.Marketplace.Globalsearch.Controllers", "Vortal.CommonLibrary.MvcBase.Documents.Controllers" };
 
             //Default - Need this for HomeController!
